@@ -90,10 +90,16 @@ namespace UnityEngine
                     Call(invoke.behaviour, invoke.method);
                 }
             }
-            GUI.drawn.Clear();
-            foreach (MonoBehaviour behaviour in running)
+            // As Unity's GUI does, a click is an OnGUI pass of its own, and the frame's repaint
+            // pass after it draws what the click changed.
+            for (int pass = GUI.clicked == null ? 1 : 0; pass < 2; pass++)
             {
-                Call(behaviour, "OnGUI");
+                GUI.drawn.Clear();
+                foreach (MonoBehaviour behaviour in running)
+                {
+                    Call(behaviour, "OnGUI");
+                }
+                GUI.clicked = null;
             }
             foreach (GameObject gameObject in doomed)
             {
@@ -102,7 +108,6 @@ namespace UnityEngine
             doomed.Clear();
             Input.axes.Clear();
             Input.button = null;
-            GUI.clicked = null;
             if (levelToLoad < 0)
             {
                 return false;
