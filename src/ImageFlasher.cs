@@ -23,8 +23,9 @@ public class ImageFlasher : MonoBehaviour {
         // The texture object is created lazily so FlashImage and Start share one overlay.
         if (imageObject == null)
         {
-            GameObject guiObject = new GameObject("Image Object");
-            guiObject = Instantiate(guiObject, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject template = new GameObject("Image Object");
+            GameObject guiObject = Instantiate(template, Vector3.zero, Quaternion.identity) as GameObject;
+            Destroy(template);
             // A zero x/y scale makes GUITexture use pixelInset alone as its pixel rectangle.
             guiObject.transform.localScale = new Vector3(0, 0, 1);
             imageObject = guiObject.AddComponent<GUITexture>();
