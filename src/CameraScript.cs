@@ -49,7 +49,7 @@ public class CameraScript : MonoBehaviour {
         screenTopLeft = (Screen.width - screenWidth)/2;
         screenCenter = Screen.width/2;
         buttonHeight = Screen.height/8;
-        viewRect = new Rect(screenTopLeft, 0, Screen.height*1.25f, Screen.height);
+        viewRect = new Rect(screenTopLeft, 0, screenWidth, Screen.height);
         // Restricting the camera to the centred 5:4 rectangle leaves bars at the sides of wider
         // screens; every GUI rect below is offset by screenTopLeft to match.
         camera.pixelRect = viewRect;
