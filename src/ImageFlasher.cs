@@ -23,9 +23,7 @@ public class ImageFlasher : MonoBehaviour {
         // The texture object is created lazily so FlashImage and Start share one overlay.
         if (imageObject == null)
         {
-            GameObject template = new GameObject("Image Object");
-            GameObject guiObject = Instantiate(template, Vector3.zero, Quaternion.identity) as GameObject;
-            Destroy(template);
+            GameObject guiObject = new GameObject("Image Object");
             // A zero x/y scale makes GUITexture use pixelInset alone as its pixel rectangle.
             guiObject.transform.localScale = new Vector3(0, 0, 1);
             imageObject = guiObject.AddComponent<GUITexture>();
